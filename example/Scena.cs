@@ -46,7 +46,7 @@ public static class Scena
 		banner.banners = new[] { O("banner", null, 0, 4.4f, typeof(SpriteRenderer), typeof(_bannerURL)) };
 		banner.SlideShowPause = 5;
 		foreach (string n in new[] { "ClipAudio", "MenuAudio", "menuMusic", "Click", "LockAudio", "BtrigerAudio", "RepetirStopAudio", "triger", "TrigerAudio", "RepetirStartAudio", "OutSlide" })
-			O(n, null, 0, 0, typeof(AudioSource)).GetComponent<AudioSource>().clip = Clip(n);
+			O(n, null, 0, 0, typeof(AudioSource));
 		foreach (string n in new[] { "Caure", "Meci", "SniperSmoke", "Smoke" })
 			O(n, null, 0, 0, typeof(ParticleSystem));
 		O("SndOnOff", null, 8.2f, 4.5f, typeof(BoxCollider), typeof(MusicOnOff)).transform.localPosition += new Vector3(0, 0, -1);
@@ -87,9 +87,7 @@ public static class Scena
 		Rifle("10", 30, 3);
 		BoltGun("11");
 		Host.Register("fire", O("fire", null, 7, 0.5f, typeof(SpriteRenderer), typeof(fire)));
-		GameObject shell = O("caura", null, 1.5f, 0.5f, typeof(Animator), typeof(AudioSource), typeof(caura));
-		shell.GetComponent<AudioSource>().clip = Clip("caura");
-		Host.Register("caura", shell);
+		Host.Register("caura", O("caura", null, 1.5f, 0.5f, typeof(Animator), typeof(AudioSource), typeof(caura)));
 		Host.Register("metak", O("metak", null, 1.2f, 0.3f, typeof(SpriteRenderer)));
 	}
 
@@ -192,13 +190,15 @@ public static class Scena
 		Host.Register(position, root);
 	}
 
-	/// <summary>A new object at (x, y) under parent, with these components.</summary>
+	/// <summary>A new object at (x, y) under parent, with these components; a sound source plays a
+	/// clip of the object's name.</summary>
 	static GameObject O(string name, GameObject parent, float x, float y, params Type[] components)
 	{
 		GameObject g = new GameObject(name, components);
 		if (parent != null) g.transform.parent = parent.transform;
 		g.transform.localPosition = new Vector3(x, y, 0);
 		g.transform.localScale = Vector3.one;
+		if (g.GetComponent<AudioSource>() is AudioSource a) a.clip = Clip(name);
 		return g;
 	}
 

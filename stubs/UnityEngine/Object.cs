@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -177,7 +178,9 @@ namespace UnityEngine
 		{
 			MethodInfo m = Host.Method(GetType(), methodName);
 			if (m == null) { Debug.LogError("Coroutine " + methodName + " couldn't be started!"); return null; }
-			object r = m.Invoke(this, null);
+			object r;
+			try { r = m.Invoke(this, null); }
+			catch (TargetInvocationException x) { ExceptionDispatchInfo.Capture(x.InnerException).Throw(); throw; }
 			return r is IEnumerator e ? Host.StartCoroutine(this, e, methodName) : null;
 		}
 		public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine, null);
