@@ -163,13 +163,6 @@ bulletfired = 0;
 
         // Shell count 0, 1 or 2 selects which shell icons show. Update only switches them on;
         // pukniWait hides them after a shot.
-        if(brojmetkova == 0)
-        {
-        metakcevDis();
-        pun = false;
-        bulletfired = 0;
-        }
-
         if(brojmetkova == 1)
         {
         bullet1.SetActive(true);
@@ -191,6 +184,14 @@ bulletfired = 0;
         {
         puknut2.SetActive(true);
         metakcevDis();
+        }
+
+        // The spent icons are set before an empty gun resets bulletfired.
+        if(brojmetkova == 0)
+        {
+        metakcevDis();
+        pun = false;
+        bulletfired = 0;
         }
 		
         
