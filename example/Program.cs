@@ -1,5 +1,6 @@
 // The start: dotnet run --project example [-- WIDTHxHEIGHT]. Builds the scene (Scena), then reads the
 // player's input as commands, one a line, and prints what the engine stand-in prints.
+// Time runs with the clock. On leaving, PlayerPrefs are saved, as Unity does when the app closes.
 // Settings: PERSISTENT_DATA_PATH (where PlayerPrefs and the banner images are kept) and BANNER_URL
 // (the banner server or folder, e.g. file:/tmp/banners or http://127.0.0.1:8000; empty by default).
 using System;
@@ -16,10 +17,12 @@ public static class Program
 		string data = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH")
 			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "gun-simulator");
 		Host.Reset(data, size[0], size[1]);
+		Host.realTime = true;
 		Scena.Build(Environment.GetEnvironmentVariable("BANNER_URL") ?? "");
 		Host.Run(1.5f);
 		string line;
 		while (!Host.quit && (line = Console.ReadLine()) != null) Command(line);
+		PlayerPrefs.Save();
 	}
 
 	/// <summary>tap NAME, hold NAME SECONDS, drag NAME DX DY, swipe NAME DX DY, key KEYCODE,

@@ -23,11 +23,11 @@ public abstract class Igra : IDisposable
 	protected Igra() { Pokreni(); }
 
 	/// <summary>Starts the game afresh in the same data folder; prije runs before the scene is built.</summary>
-	protected void Pokreni(string bannerUrl = "", Action prije = null)
+	protected void Pokreni(string bannerUrl = "", Action prije = null, int sirina = 1920, int visina = 1080)
 	{
 		foreach (var (polje, vrijednost) in pocetno) polje.SetValue(null, vrijednost);
 		Host.Out = null;
-		Host.Reset(podaci);
+		Host.Reset(podaci, sirina, visina);
 		prije?.Invoke();
 		Scena.Build(bannerUrl);
 		Host.Run(1.5f);

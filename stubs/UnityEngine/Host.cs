@@ -29,6 +29,8 @@ namespace UnityEngine
 		public static readonly List<string> Errors = new List<string>();
 		public static TextWriter Out = Console.Out;
 		public static bool quit;
+		/// <summary>Run keeps pace with the clock (the example), instead of running frames at once (the tests).</summary>
+		public static bool realTime;
 
 		public static void Print(string line)
 		{
@@ -96,7 +98,12 @@ namespace UnityEngine
 		/// <summary>Frames for this many seconds of real time (game time follows Time.timeScale).</summary>
 		public static void Run(float seconds)
 		{
-			for (int n = (int)Math.Round(seconds / FrameTime); n > 0 && !quit; n--) Frame();
+			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+			for (int n = 1; n <= (int)Math.Round(seconds / FrameTime) && !quit; n++)
+			{
+				Frame();
+				if (realTime) System.Threading.Thread.Sleep(Math.Max(0, (int)(n * FrameTime * 1000 - clock.ElapsedMilliseconds)));
+			}
 		}
 
 		public static void Press(Vector2 screenPoint) { Input.mousePosition = screenPoint; pressNext = held = true; Frame(); }

@@ -113,8 +113,8 @@ namespace UnityEngine
 		public static void Label(Rect position, string text, GUIStyle style) => Host.labels.Add(text);
 	}
 
-	/// <summary>Reads file: URLs from disk and http(s) URLs through HttpClient, in the background;
-	/// a coroutine that yields it waits until it is done.</summary>
+	/// <summary>Reads file: URLs from disk at once and http(s) URLs through HttpClient in the
+	/// background; a coroutine that yields it waits until it is done.</summary>
 	public class WWW
 	{
 		static readonly HttpClient http = new HttpClient();
@@ -122,7 +122,7 @@ namespace UnityEngine
 		byte[] data = new byte[0];
 		string err;
 
-		public WWW(string url) { task = Task.Run(() => Load(url)); }
+		public WWW(string url) { task = Load(url); }
 
 		async Task Load(string url)
 		{
