@@ -22,6 +22,13 @@ public class destroythis : MonoBehaviour {
 		}
 	}
 
+	//metak koji nestane usred ulaska ne zaključava zatvarač
+	void OnDisable () {
+		if (ulazi) {
+			animRun = false;
+		}
+	}
+
 	IEnumerator ulaz () {
 		animRun = true;
 		yield return new WaitForSeconds (0.5f);

@@ -131,7 +131,7 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		public float speed = 1;
-		internal string state = "";
+		public string state { get; private set; } = "";
 		public void Play(string stateName) { state = stateName; Host.Print("anim " + name + ": " + stateName); }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
 	}

@@ -98,7 +98,6 @@ namespace UnityEngine
 		public GameObject gameObject => owner;
 		public Transform transform => owner.transform;
 		public override string name { get => owner.name; set => owner.name = value; }
-		public string tag { get => owner.tag; set => owner.tag = value; }
 		public T GetComponent<T>() => owner.GetComponent<T>();
 		public Component GetComponent(Type type) => owner.GetComponent(type);
 		public void SendMessage(string methodName) => owner.SendMessage(methodName);
@@ -150,7 +149,6 @@ namespace UnityEngine
 
 		public Transform Find(string n) => children.FirstOrDefault(c => c.name == n && !c.destroyed);
 		public Transform GetChild(int index) => children[index];
-		public int childCount => children.Count;
 		internal override Component Copy() => throw new InvalidOperationException();
 	}
 
