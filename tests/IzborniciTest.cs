@@ -45,6 +45,9 @@ public class IzborniciTest : Igra
 		Assert.Equal(11, PlayerPrefs.GetInt("pozOruzja"));
 		Assert.Equal(detectSwipe.oruzja_opis[0, 1], Opis);
 		Assert.Equal(2, Koliko("sound SwipeArea: swipe"));
+		PlayerPrefs.Save();
+		Pokreni();
+		Assert.Equal(11, swipeX.pozicija);
 	}
 
 	[Fact]
@@ -164,6 +167,27 @@ public class IzborniciTest : Igra
 		Program.Command("send _gameControl ExitGame");
 		Assert.True(Host.quit);
 		Assert.True(File.Exists(Path.Combine(podaci, "PlayerPrefs.json")));
+	}
+
+	[Fact]
+	public void EscapeNajprijeZatvaraOtvorenuPlocu()
+	{
+		Karusel();
+		Posalji("Canvas", "mGamesBooTRUE");
+		Program.Command("key Escape");
+		Host.Run(1);
+		Assert.False(guicontrol.moreGamesActive || Na<guicontrol>("Canvas").moreGamesPanel.activeSelf);
+		Assert.Equal(1, _gameControl.menuInt);
+		Posalji("Canvas", "info");
+		Program.Command("key Escape");
+		Host.Run(1);
+		Assert.False(guicontrol.infoOn);
+		Assert.Equal(0, _gameControl.menuInt);
+		Assert.NotNull(GameObject.Find("Menu(Clone)"));
+		Posalji("Canvas", "info");
+		Program.Command("key Escape");
+		Host.Run(1);
+		Assert.False(guicontrol.infoOn || Na<_gameControl>("_gameControl").panelExit.activeSelf);
 	}
 
 	[Theory]
