@@ -54,6 +54,7 @@ public abstract class Igra : IDisposable
 	protected static int Koliko(string redak) => Host.Lines.Count(l => l == redak);
 	protected static bool Rekao(string redak) => Host.Lines.Contains(redak);
 	protected static T Na<T>(string ime) => GameObject.Find(ime).GetComponent<T>();
+	protected static void Tap(string ime, float cekaj = 0.5f) { Program.Command("tap " + ime); Host.Run(cekaj); }
 	protected static void Posalji(string ime, string metoda) => Program.Command("send " + ime + " " + metoda);
 
 	/// <summary>From the main menu through the carousel into the weapon at this position.</summary>

@@ -6,8 +6,6 @@ public class KontrolerTest : Igra
 {
 	public KontrolerTest() { Oruzje(11); Host.Lines.Clear(); }
 
-	static void Tap(string ime) { Program.Command("tap " + ime); Host.Run(0.5f); }
-
 	[Fact]
 	public void ZatvaracOkidacIKocnica()
 	{

@@ -6,8 +6,6 @@ public class MinigunTest : Igra
 {
 	public MinigunTest() { Oruzje(6); Host.Lines.Clear(); }
 
-	static void Tap(string ime) { Program.Command("tap " + ime); Host.Run(0.5f); }
-
 	[Fact]
 	public void SpremnikBravaIOkidacPucaju750UMinuti()
 	{

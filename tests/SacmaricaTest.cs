@@ -6,7 +6,7 @@ public class SacmaricaTest : Igra
 {
 	public SacmaricaTest() { Oruzje(5); Host.Lines.Clear(); }
 
-	static void Tap(string ime, float cekaj = 0.7f) { Program.Command("tap " + ime); Host.Run(cekaj); }
+	static new void Tap(string ime, float cekaj = 0.7f) => Igra.Tap(ime, cekaj);
 	static void Napuni(int metaka) { Tap("dugme"); for (int i = 0; i < metaka; i++) Tap("Metak 17"); Tap("dugme"); }
 
 	[Fact]

@@ -73,20 +73,24 @@ namespace UnityEngine
 			pressNext = releaseNext = false;
 			keyNext = KeyCode.None;
 
-			foreach (MonoBehaviour mb in Scripts())
+			// Scripts that appear during this frame are not live before the next one, so one list serves
+			// every pass; each call checks again that its script is still live.
+			List<MonoBehaviour> scripts = objects.Where(g => g.inScene && g.activeInHierarchy)
+				.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+			foreach (MonoBehaviour mb in scripts)
 			{
 				if (!mb.destroyed && !mb.awoken && mb.gameObject.activeInHierarchy) { mb.awoken = true; Call(mb, "Awake"); }
 				if (!mb.destroyed && mb.enabled && !mb.live && mb.gameObject.activeInHierarchy) { mb.live = true; Call(mb, "OnEnable"); }
 			}
-			foreach (MonoBehaviour mb in Scripts())
+			foreach (MonoBehaviour mb in scripts)
 				if (Live(mb) && !mb.started) { mb.started = true; Invoke(mb, "Start"); }
 			MouseEvents();
-			Each("Update");
+			Each(scripts, "Update");
 			RunCoroutines();
-			Each("LateUpdate");
+			Each(scripts, "LateUpdate");
 			DestroyPending();
 			labels.Clear();
-			Each("OnGUI");
+			Each(scripts, "OnGUI");
 			endOfFrame = true;
 			RunCoroutines();
 			endOfFrame = false;
@@ -136,14 +140,11 @@ namespace UnityEngine
 				.SelectMany(g => g.components.OfType<UI.Text>().Where(t => !t.destroyed && t.enabled).Select(t => t.name + ": " + t.text))
 				.Concat(labels.Select(l => "label: " + l)).ToList();
 
-		static List<MonoBehaviour> Scripts() =>
-			objects.Where(g => g.inScene && g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-
 		static bool Live(MonoBehaviour mb) => !mb.destroyed && mb.live && mb.enabled && mb.gameObject.inScene && mb.gameObject.activeInHierarchy;
 
-		static void Each(string message)
+		static void Each(List<MonoBehaviour> scripts, string message)
 		{
-			foreach (MonoBehaviour mb in Scripts())
+			foreach (MonoBehaviour mb in scripts)
 				if (Live(mb) && mb.started) Call(mb, message);
 		}
 
