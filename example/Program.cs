@@ -4,6 +4,7 @@
 // Settings: PERSISTENT_DATA_PATH (where PlayerPrefs and the banner images are kept) and BANNER_URL
 // (the banner server or folder, e.g. file:/tmp/banners or http://127.0.0.1:8000; empty by default).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -25,8 +26,18 @@ public static class Program
 		PlayerPrefs.Save();
 	}
 
+	/// <summary>The scene's UI buttons: the methods that `send` may call on each object.</summary>
+	static readonly Dictionary<string, string> gumbi = new()
+	{
+		["Canvas"] = "settingsOn settingsOff info mGamesBooTRUE mGamesBooFALSE back CallIN slowmoOnOff ammoOnOff flashOnOff vibrateOnOff rafalOnOff camOnOff mirrorOnOff",
+		["_gameControl"] = "ExitGame RemoveExitPanel OpisOn OpisOff gunPlus gunMinus",
+		["Telo"] = "kocnicaMode recoilBut OkidacGui okidacStopGui dugmePre",
+		["_gplay"] = "gps_login_logoff showleaderboard",
+		["banner"] = "openHere",
+	};
+
 	/// <summary>tap NAME, hold NAME SECONDS, drag NAME DX DY, swipe NAME DX DY, key KEYCODE,
-	/// send NAME METHOD, wait SECONDS, text, quit. Names may hold spaces ("Metak 17").</summary>
+	/// send NAME METHOD (a UI button), wait SECONDS, text, quit. Names may hold spaces ("Metak 17").</summary>
 	public static void Command(string line)
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -54,9 +65,11 @@ public static class Program
 					break;
 				case "send":
 					GameObject g = GameObject.Find(name);
-					if (found = g != null)
+					if (!(gumbi.TryGetValue(name, out string metode) && metode.Split(' ').Contains(w[^1])))
+						Console.WriteLine("no button " + w[^1]);
+					else if (found = g != null)
 					{
-						g.SendMessage(w[w.Length - 1]);
+						g.SendMessage(w[^1]);
 						Host.Frame();
 					}
 					break;

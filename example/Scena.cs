@@ -49,7 +49,6 @@ public static class Scena
 			O(n, null, 0, 0, typeof(AudioSource));
 		foreach (string n in new[] { "Caure", "Meci", "SniperSmoke", "Smoke" })
 			O(n, null, 0, 0, typeof(ParticleSystem));
-		O("SndOnOff", null, 8.2f, 4.5f, typeof(BoxCollider), typeof(MusicOnOff)).transform.localPosition += new Vector3(0, 0, -1);
 		O("FPSDisplay", null, 0, 0, typeof(FPSDisplay));
 		O("checkVariables", null, 0, 0, typeof(checkVariables));
 
@@ -64,6 +63,7 @@ public static class Scena
 		GameObject carousel = O("MeniRotate", null, 0, 0);
 		detectSwipe swipe = O("SwipeArea", carousel, 0, 0, typeof(BoxCollider), typeof(AudioSource), typeof(detectSwipe)).GetComponent<detectSwipe>();
 		swipe.GetComponent<BoxCollider>().size = new Vector3(16, 8, 1);
+		O("SndOnOff", carousel, 8.2f, 4.5f, typeof(BoxCollider), typeof(MusicOnOff)).transform.localPosition += new Vector3(0, 0, -1);
 		swipe.choose = Clip("choose");
 		swipe.swipe = Clip("swipe");
 		for (int i = 1; i <= 11; i++)

@@ -18,6 +18,7 @@ public class lock_script_vul : MonoBehaviour {
 	void Start () {
 			
 		lock_locked = false;
+		lock_auto = false;
 		paliBool = false;
 	}
 	

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -111,6 +112,18 @@ public class IzborniciTest : Igra
 		Assert.Equal(0, _gameControl.menuInt);
 		Assert.NotNull(GameObject.Find("Menu(Clone)"));
 		Assert.Null(GameObject.Find("4(Clone)"));
+	}
+
+	[Fact]
+	public void SendPritisceSamoGumbe()
+	{
+		TextWriter konzola = Console.Out;
+		StringWriter izlaz = new StringWriter();
+		Console.SetOut(izlaz);
+		try { Posalji("_gameControl", "Kupljena"); }
+		finally { Console.SetOut(konzola); }
+		Assert.Equal("no button Kupljena", izlaz.ToString().Trim());
+		Assert.False(_buysetup.isbought || PlayerPrefs.HasKey("kupljenaAplikacija"));
 	}
 
 	[Fact]

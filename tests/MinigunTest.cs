@@ -55,6 +55,22 @@ public class MinigunTest : Igra
 	}
 
 	[Fact]
+	public void PonovnimUlaskomCijeviStoje()
+	{
+		Tap("lock");
+		Program.Command("key Escape");
+		Host.Run(1);
+		Tap("SwipeArea", 1);
+		Tap("clip_full");
+		Program.Command("hold trigger 0.5");
+		Assert.Equal(100, bullets_vul.Bullets);
+		Assert.True(Rekao("sound trigger: prazan"));
+		Tap("lock");
+		Program.Command("hold trigger 0.5");
+		Assert.True(bullets_vul.Bullets < 100);
+	}
+
+	[Fact]
 	public void ReklamaNakonTristoHitaca()
 	{
 		Tap("clip_full");

@@ -86,8 +86,12 @@ public class PomocniciTest : Igra
 	[Fact]
 	public void GlazbaSeGasiIPali()
 	{
+		Tap("HandGunsButtOn", 1);
 		Program.Command("tap SndOnOff");
 		Assert.True(Na<AudioSource>("menuMusic").mute);
+		Tap("SwipeArea", 1);
+		Program.Command("key Escape");
+		Host.Run(1);
 		Program.Command("tap SndOnOff");
 		Assert.False(Na<AudioSource>("menuMusic").mute);
 	}

@@ -15,7 +15,7 @@ namespace GooglePlayGames
 		readonly Dictionary<string, long> best = new Dictionary<string, long>();
 
 		public static PlayGamesPlatform Instance => instance ?? (instance = new PlayGamesPlatform());
-		public static PlayGamesPlatform Activate() { Social.Active = Instance; return Instance; }
+		public static void Activate() => Social.Active = Instance;
 		public ILocalUser localUser => user;
 
 		public void SignOut() { user.authenticated = false; Host.Print("playgames signed out"); }

@@ -33,7 +33,6 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
 		internal virtual Vector3 Size => Vector3.one;
 	}
 
@@ -51,7 +50,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit { distance = float.MaxValue };
 			foreach (GameObject g in Host.objects.Where(g => g.inScene && g.activeInHierarchy).ToList())
-				foreach (Collider c in g.components.OfType<Collider>().Where(c => c.enabled && !c.destroyed))
+				foreach (Collider c in g.components.OfType<Collider>().Where(c => !c.destroyed))
 				{
 					Vector3 p = g.transform.position, s = Vector3.Scale(c.Size, g.transform.lossyScale);
 					float near = 0, far = float.MaxValue;
@@ -85,8 +84,7 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture;
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { name = texture.name, texture = texture };
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { name = texture.name };
 	}
 
 	public class Texture : Object
@@ -121,7 +119,12 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float pitch = 1, volume = 1;
-		public bool mute;
+		bool muted;
+		public bool mute
+		{
+			get => muted;
+			set { if (value != muted) Host.Print("sound " + name + (value ? ": muted" : ": unmuted")); muted = value; }
+		}
 		public void Play() => Sound(clip);
 		public void PlayOneShot(AudioClip c) => Sound(c);
 		void Sound(AudioClip c) => Host.Print("sound " + name + ": " + (c == null ? "-" : c.name)
@@ -147,7 +150,7 @@ namespace UnityEngine
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public AnimationState this[string clip] => states.TryGetValue(clip, out var s) ? s : states[clip] = new AnimationState();
-		public bool Play(string clip) { Host.Print("anim " + name + ": " + clip); return true; }
+		public void Play(string clip) => Host.Print("anim " + name + ": " + clip);
 		internal override Component Copy()
 		{
 			Animation a = (Animation)MemberwiseClone();

@@ -293,7 +293,7 @@ namespace UnityEngine
 
 		internal static Object Clone(Object original)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = CopyTree(source, map);
 			copy.name = source.name + "(Clone)";
@@ -303,14 +303,8 @@ namespace UnityEngine
 			return map[original];
 		}
 
-		static object Remap(object value, Dictionary<Object, Object> map)
-		{
-			if (value is Object o) return map.TryGetValue(o, out Object m) ? m : o;
-			if (!(value is Object[] array)) return value;
-			Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
-			for (int i = 0; i < array.Length; i++) copy.SetValue(Remap(array[i], map), i);
-			return copy;
-		}
+		static object Remap(object value, Dictionary<Object, Object> map) =>
+			value is Object o && map.TryGetValue(o, out Object m) ? m : value;
 
 		/// <summary>Scripts start fresh (their public fields are copied afterwards), engine components
 		/// are copied with their settings.</summary>

@@ -22,14 +22,13 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public override bool Equals(object o) => o is Object b ? this == b : o == null && IsNull(this);
 		public override int GetHashCode() => base.GetHashCode();
-		public override string ToString() => name;
 
 		public static void Destroy(Object o) { if (o) Host.pendingDestroy.Add(o); }
 		public static Object Instantiate(Object original) => Host.Clone(original);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			Object copy = Host.Clone(original);
-			Transform t = copy is GameObject g ? g.transform : ((Component)copy).transform;
+			Transform t = ((GameObject)copy).transform;
 			t.position = position;
 			t.rotation = rotation;
 			return copy;
@@ -97,10 +96,8 @@ namespace UnityEngine
 		internal GameObject owner;
 		public GameObject gameObject => owner;
 		public Transform transform => owner.transform;
-		public override string name { get => owner.name; set => owner.name = value; }
+		public override string name => owner.name;
 		public T GetComponent<T>() => owner.GetComponent<T>();
-		public Component GetComponent(Type type) => owner.GetComponent(type);
-		public void SendMessage(string methodName) => owner.SendMessage(methodName);
 		/// <summary>The copy that Instantiate makes of an engine component: its settings.</summary>
 		internal virtual Component Copy() => (Component)MemberwiseClone();
 	}
@@ -186,9 +183,7 @@ namespace UnityEngine
 		public void StopAllCoroutines() => Host.StopCoroutines(this, null);
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
@@ -199,13 +194,13 @@ namespace UnityEngine
 		internal bool done, atEnd;
 	}
 
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForEndOfFrame { }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute

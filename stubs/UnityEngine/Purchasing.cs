@@ -7,7 +7,7 @@ namespace UnityEngine.Purchasing
 	public enum ProductType { NonConsumable }
 	public enum PurchaseProcessingResult { Complete }
 	public enum PurchaseFailureReason { PaymentDeclined }
-	public enum InitializationFailureReason { PurchasingUnavailable }
+	public enum InitializationFailureReason { }
 
 	public interface IExtensionProvider { }
 
@@ -24,15 +24,9 @@ namespace UnityEngine.Purchasing
 		void OnInitialized(IStoreController controller, IExtensionProvider extensions);
 	}
 
-	public class Product
-	{
-		internal string id;
-	}
+	public class Product { }
 
-	public class PurchaseEventArgs
-	{
-		public Product purchasedProduct { get; internal set; }
-	}
+	public class PurchaseEventArgs { }
 
 	public class StandardPurchasingModule
 	{
@@ -69,12 +63,12 @@ namespace UnityEngine.Purchasing
 
 		public void InitiatePurchase(string productId)
 		{
-			Product p = new Product { id = productId };
+			Product p = new Product();
 			if (products.Contains(productId) && TestStore.paysNext)
 			{
 				TestStore.paysNext = false;
 				Host.Print("store purchase " + productId + ": paid");
-				listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = p });
+				listener.ProcessPurchase(new PurchaseEventArgs());
 			}
 			else
 			{

@@ -145,7 +145,7 @@ namespace UnityEngine
 			catch (Exception e) { err = e.Message; }
 		}
 
-		public bool isDone => task.IsCompleted;
+		internal bool isDone => task.IsCompleted;
 		public string error { get { task.Wait(); return err; } }
 		public byte[] bytes { get { task.Wait(); return data; } }
 		public string text => Encoding.UTF8.GetString(bytes);
