@@ -300,7 +300,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, Object> pair in map.Where(p => p.Key is MonoBehaviour))
 				foreach (FieldInfo f in pair.Key.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 					f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
-			return map[original];
+			return copy;
 		}
 
 		static object Remap(object value, Dictionary<Object, Object> map) =>

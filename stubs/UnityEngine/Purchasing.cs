@@ -63,7 +63,6 @@ namespace UnityEngine.Purchasing
 
 		public void InitiatePurchase(string productId)
 		{
-			Product p = new Product();
 			if (products.Contains(productId) && TestStore.paysNext)
 			{
 				TestStore.paysNext = false;
@@ -73,7 +72,7 @@ namespace UnityEngine.Purchasing
 			else
 			{
 				Host.Print("store purchase " + productId + ": declined");
-				listener.OnPurchaseFailed(p, PurchaseFailureReason.PaymentDeclined);
+				listener.OnPurchaseFailed(new Product(), PurchaseFailureReason.PaymentDeclined);
 			}
 		}
 	}
