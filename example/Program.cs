@@ -37,7 +37,7 @@ public static class Program
 	};
 
 	/// <summary>tap NAME, hold NAME SECONDS, drag NAME DX DY, swipe NAME DX DY, key KEYCODE,
-	/// send NAME METHOD (a UI button), wait SECONDS, text, quit. Names may hold spaces ("Metak 17").</summary>
+	/// send NAME METHOD (a UI button), wait SECONDS, text, quit. Names may hold spaces ("Metak 17(Clone)").</summary>
 	public static void Command(string line)
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);

@@ -154,7 +154,8 @@ public static class Scena
 		(lever.XlockMin, lever.XlockMax, lever.y, lever.mosha) = (-5, -6, -3, Clip("mosha"));
 		gizmoUp upper = Part("polugaGore", body, -5.2f, -4, typeof(gizmoUp)).GetComponent<gizmoUp>();
 		(upper.XlockMin, upper.XlockMax, upper.y) = (-5, -6, -4);
-		s.metakload = Part("Metak 17", root, 6, -3.5f, typeof(SpriteRenderer), typeof(destroythis));
+		s.metakload = Part("Metak 17", null, 6, -3.5f, typeof(SpriteRenderer), typeof(destroythis));
+		Host.Register("Metak 17", s.metakload);
 		O("GameObject", root, 0, 0);
 		O("eff_pucaj", root, 7, 0.5f, typeof(ParticleSystem));
 		Host.Register(position, root);

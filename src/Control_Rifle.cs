@@ -788,8 +788,7 @@ public class Control_Rifle : MonoBehaviour {
                     rafalBool = false;
                     rafalBo = false;
                     kocnicaA.Play("semi_auto");
-                    kocnicaOn = true;
-                    swtichKocnica = 1;
+                    kocnicaOn = false;
                 }
                 break;
             case 3:

@@ -267,7 +267,7 @@ bulletfired = 0;
 					{
 						StartCoroutine("repetirOtvZat");
 					}
-					if (hitInfo.collider.gameObject.name == metakload.name)
+					if (hitInfo.collider.gameObject.name == metakload.name + "(Clone)")
 					{
 	                    Debug.Log("5");
 						StartCoroutine("metakloading");
@@ -434,7 +434,7 @@ bulletfired += 1;
 				thisShoot.PlayOneShot(prazan);
 			}
 		}
-		if (brojmetkova == 0)
+		else if (brojmetkova == 0)
 		{
 			thisShoot.PlayOneShot(prazan);
 		}
@@ -553,13 +553,13 @@ bulletfired += 1;
 				dugmeOn = true;
 				metakCev.GetComponent<SpriteRenderer>().enabled = false;
 			}
-			if (dugme)
+			if (!dugmeOn)
 			{
 				cauraObj.GetComponent<SpriteRenderer>().enabled = false;
 				thisShoot.PlayOneShot(otvori);
 				dugme.GetComponent<SpriteRenderer>().color = Color.gray;
 			}
-			if(!dugmeOn)
+			if(dugmeOn)
 			{
 				cauraObj.GetComponent<SpriteRenderer>().enabled = false;
 				thisShoot.PlayOneShot(zatvori);

@@ -3,7 +3,7 @@ using UnityEngine;
 public class FPSDisplay : MonoBehaviour {
 	void Update( )
 	{
-		deltaTime += ( Time.deltaTime - deltaTime ) * 1.1f ;
+		deltaTime += ( Time.deltaTime - deltaTime ) * 0.1f ;
 	}
 	
 	void OnGUI( )

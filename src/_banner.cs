@@ -127,6 +127,8 @@ public class _banner : MonoBehaviour {
 		yield return www;
 		if (www.error == null) {
 			enableeBanner (); 
+			// www.texture is a new texture each time: the one shown before is freed.
+			Destroy (UrlMat.mainTexture);
 			UrlMat.mainTexture = www.texture; 
 			currentNum++;
 		} else {

@@ -107,9 +107,9 @@ if(Camera.main.aspect>=1.7){
 			Time.timeScale = 0.25f ;
 			Time.fixedDeltaTime = 0.02F * Time.timeScale;
 		}else{Time.timeScale = 1 ;
-			Time.fixedDeltaTime = 1F * Time.timeScale;}
+			Time.fixedDeltaTime = 0.02F * Time.timeScale;}
 		}else{Time.timeScale = 1 ;
-			Time.fixedDeltaTime = 1F * Time.timeScale;}
+			Time.fixedDeltaTime = 0.02F * Time.timeScale;}
 	
 				if (Input.GetKeyDown(KeyCode.Escape)) { 
 			// Back with settings open only closes settings; menu navigation is skipped.

@@ -29,7 +29,6 @@ public class _gplay : MonoBehaviour {
 		ukupnometkova = PlayerPrefs.GetInt ("ukupnometkova");
 
 		StartCoroutine(Pocetna_podesavanja());
-		UpdateScore (); 
 
 	}
 
@@ -39,6 +38,7 @@ public class _gplay : MonoBehaviour {
 		yield return new WaitForSeconds(1f);
 		Social.localUser.Authenticate (success => {
 			gps_drawGraphic();
+			UpdateScore (); 
 		});
 
 	}

@@ -136,6 +136,7 @@ public class gizmo : MonoBehaviour
 	
 	void OnMouseUp()
 	{
+		isOn = false;
 		GetComponent<Animator>().enabled=true;
 		shakeRotate.rotateFloat = 0.1f;
 		shakeRotate.rotate = 0f;

@@ -61,6 +61,8 @@ public class gizmoAngle : MonoBehaviour
 	
 	void OnMouseDrag()
 	{		
+		// A press refused while settings are open starts no drag.
+		if (!isOn) return;
 		// Convert the current mouse position to world space and add the offset to get the new object position
 		Vector3 curscreenPoint = new Vector3 (Input.mousePosition.x, lockedYPosition, screenPoint.z);
 		Vector3 curposition = Camera.main.ScreenToWorldPoint (curscreenPoint) + offset;
@@ -81,6 +83,7 @@ public class gizmoAngle : MonoBehaviour
 	
 	void OnMouseUp()
 	{
+		isOn = false;
 		// Engaging plays the mosha clip at full volume; releasing anywhere else plays the source's
 		// default clip.
 		if (transform.localPosition.x <= -5.7) {

@@ -65,14 +65,14 @@ public class gizmoUp : MonoBehaviour
 	
 	void OnMouseDrag()
 	{		
+		// A refused press (jam or settings) starts no drag.
+		if (!isOn) return;
 		// Convert the current mouse position to world space and add the offset to get the new object position
 		Vector3 curscreenPoint = new Vector3 (Input.mousePosition.x, lockedYPosition, screenPoint.z);
 		Vector3 curposition = Camera.main.ScreenToWorldPoint (curscreenPoint) + offset;
 		
 		transform.localPosition = curposition;
 
-			// A drag refused because of a jam leaves offset and screenPoint from the last grab, so
-			// the lever still follows them.
 			if (transform.localPosition.x <= -5.7) {
 			 Control_Shotgun.kocnicaOn=true;
 			}
@@ -86,7 +86,7 @@ public class gizmoUp : MonoBehaviour
 	
 	void OnMouseUp()
 	{
-
+		isOn = false;
 	}
 		
 }

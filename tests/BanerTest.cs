@@ -46,9 +46,11 @@ public class BanerTest : Igra
 		Assert.True(Baner.activeSelf);
 		Assert.Equal(728, Slika.width);
 		Host.Run(3);
-		Assert.Equal(728, Slika.width);
+		Texture prva = Slika;
+		Assert.Equal(728, prva.width);
 		Host.Run(1);
 		Assert.Equal(320, Slika.width);
+		Assert.True(prva == null);
 		Program.Command("send banner openHere");
 		Assert.True(Rekao("url http://127.0.0.1/link"));
 	}

@@ -60,6 +60,18 @@ public class PuskaTest : Igra
 	}
 
 	[Fact]
+	public void ZaglavljenKlizacNakonPustenogPotezaNeRepetira()
+	{
+		Oruzje(2);
+		Sarzer();
+		Program.Command("drag repetir -40 0");
+		Control.stuck = true;
+		Host.Lines.Clear();
+		Repetiraj();
+		Assert.False(Rekao("sound Telo: repBack"));
+	}
+
+	[Fact]
 	public void NaKocniciOkidacSamoKlikne()
 	{
 		Oruzje(2);
@@ -118,7 +130,7 @@ public class PuskaTest : Igra
 	[Theory]
 	[InlineData(2, "locked_auto-,auto_semi-,auto_locked+")]
 	[InlineData(7, "locked_auto-,auto_semi-,semi_auto-,auto_locked+")]
-	[InlineData(4, "semi_auto+,semi_auto+")]
+	[InlineData(4, "semi_auto-,auto_semi+,semi_auto-")]
 	public void KocnicaModeKruziKrozStanja(int oruzje, string stanja)
 	{
 		Oruzje(oruzje);
@@ -189,6 +201,7 @@ public class PuskaTest : Igra
 		Kocnica(2);
 		Pucaj();
 		Assert.True(Rekao("sound Telo: pucanj (pitch 0.5)"));
+		Assert.Equal(0.02f, Time.fixedDeltaTime);
 	}
 
 	[Theory]

@@ -7,7 +7,7 @@ public class SacmaricaTest : Igra
 	public SacmaricaTest() { Oruzje(5); Host.Lines.Clear(); }
 
 	static new void Tap(string ime, float cekaj = 0.7f) => Igra.Tap(ime, cekaj);
-	static void Napuni(int metaka) { Tap("dugme"); for (int i = 0; i < metaka; i++) Tap("Metak 17"); Tap("dugme"); }
+	static void Napuni(int metaka) { Tap("dugme"); for (int i = 0; i < metaka; i++) Tap("Metak 17(Clone)"); Tap("dugme"); }
 
 	[Fact]
 	public void OtvoriNapuniZatvoriIOpaliOba()
@@ -30,7 +30,7 @@ public class SacmaricaTest : Igra
 	public void MetakUlaziPolaSekundePaSeBroji()
 	{
 		Tap("dugme");
-		Tap("Metak 17", 0.1f);
+		Tap("Metak 17(Clone)", 0.1f);
 		Assert.True(destroythis.animRun);
 		Tap("dugme", 0.1f);
 		Tap("repetir", 0.1f);
@@ -42,12 +42,24 @@ public class SacmaricaTest : Igra
 		Assert.Equal(1, Control_Shotgun.brojmetkova);
 		Host.Run(1.5f);
 		Assert.NotNull(GameObject.Find("Metak 17(Clone)"));
-		Tap("Metak 17", 2);
+		Tap("Metak 17(Clone)", 2);
 		Assert.Null(GameObject.Find("Metak 17(Clone)"));
 		Tap("repetir");
 		Assert.False(Control_Shotgun.rep_open);
 		Tap("dugme");
 		Assert.True(Na<SpriteRenderer>("metakCev").enabled);
+	}
+
+	[Fact]
+	public void DugmeOtvaraSivoIZatvaraBijelo()
+	{
+		Tap("dugme");
+		Assert.True(Rekao("sound Telo: otvori") && !Rekao("sound Telo: zatvori"));
+		Assert.Equal(Color.gray, Na<SpriteRenderer>("dugme").color);
+		Host.Lines.Clear();
+		Tap("dugme");
+		Assert.True(Rekao("sound Telo: zatvori") && !Rekao("sound Telo: otvori"));
+		Assert.Equal(Color.white, Na<SpriteRenderer>("dugme").color);
 	}
 
 	[Fact]
@@ -57,7 +69,7 @@ public class SacmaricaTest : Igra
 		Tap("dugme");
 		Tap("okidac");
 		Tap("dugme");
-		Tap("Metak 17");
+		Tap("Metak 17(Clone)");
 		Tap("okidac");
 		Tap("dugme");
 		Posalji("Telo", "kocnicaMode");
@@ -102,6 +114,10 @@ public class SacmaricaTest : Igra
 		Host.Press(Host.ScreenPoint("polugaGore").Value);
 		Assert.False(Na<Animator>("polugaGore").enabled);
 		Host.Release();
+		Program.Command("drag polugaGore 70 0");
+		Control.stuck = true;
+		Program.Command("drag polugaGore -140 0");
+		Assert.False(Control_Shotgun.kocnicaOn);
 	}
 
 	[Fact]

@@ -272,7 +272,8 @@ namespace UnityEngine
 				pendingDestroy.Clear();
 				foreach (Object o in list.Where(o => !o.destroyed))
 					if (o is GameObject g) { DestroyTree(g); g.transform.SetParentKeepLocal(null); }
-					else DestroyComponent((Component)o);
+					else if (o is Component c) DestroyComponent(c);
+					else o.destroyed = true;
 			}
 		}
 
