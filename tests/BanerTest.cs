@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 11: the in-house banners (_banner, _bannerURL) from a folder on this machine.</summary>
+/// <summary>The in-house banners (_banner, _bannerURL) from a folder on this machine.</summary>
 public class BanerTest : Igra
 {
 	readonly string posluzitelj = Path.Combine(Path.GetTempPath(), "baner-" + Guid.NewGuid().ToString("N"));

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1-5 and 12: main menu, carousel, entering a weapon, back, settings, purchase state.</summary>
+/// <summary>Main menu, carousel, entering a weapon, back, settings, purchase state.</summary>
 public class IzborniciTest : Igra
 {
 	static string Opis => Na<Text>("Descr").text;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 8: the bolt gun (Kontroler).</summary>
+/// <summary>The bolt gun (Kontroler).</summary>
 public class KontrolerTest : Igra
 {
 	public KontrolerTest() { Oruzje(11); Host.Lines.Clear(); }

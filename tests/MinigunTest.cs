@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 9: the minigun (clip_script_vul, lock_script_vul, trigger_script_vul, bullets_vul, vulcan_cyl).</summary>
+/// <summary>The minigun (clip_script_vul, lock_script_vul, trigger_script_vul, bullets_vul, vulcan_cyl).</summary>
 public class MinigunTest : Igra
 {
 	public MinigunTest() { Oruzje(6); Host.Lines.Clear(); }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 10: Play Games (_gplay on the sign-in stand-in).</summary>
+/// <summary>Play Games (_gplay on the sign-in stand-in).</summary>
 public class PlayGamesTest : Igra
 {
 	[Fact]

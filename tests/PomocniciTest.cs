@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 13: the display helpers.</summary>
+/// <summary>The display helpers.</summary>
 public class PomocniciTest : Igra
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 6: the rifle (Control_Rifle with gizmo, kalasLock, shakeRotate, count).</summary>
+/// <summary>The rifle (Control_Rifle with gizmo, kalasLock, shakeRotate, count).</summary>
 public class PuskaTest : Igra
 {
 	static void Sarzer() { Program.Command("tap dugme"); Host.Run(0.5f); }

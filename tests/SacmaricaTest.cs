@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 7: the shotgun (Control_Shotgun, destroythis, gizmoAngle, gizmoUp).</summary>
+/// <summary>The shotgun (Control_Shotgun, destroythis, gizmoAngle, gizmoUp).</summary>
 public class SacmaricaTest : Igra
 {
 	public SacmaricaTest() { Oruzje(5); Host.Lines.Clear(); }
