@@ -5,9 +5,7 @@ using System.Collections;
 /// Drives the shotgun from taps on its parts and keeps shared state in static fields, so every
 /// instance reads and writes the same shell count and part flags.
 /// </summary>
-public class Control_Shotgun
-	:
-		MonoBehaviour
+public class Control_Shotgun : MonoBehaviour
 {
 	public static int bulletfired = 0;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
-public class Kontroler
-    : MonoBehaviour
+public class Kontroler : MonoBehaviour
 {
 	/// <summary>
 	/// Static, so the count is shared by all instances and survives scene reloads.

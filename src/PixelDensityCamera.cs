@@ -1,8 +1,7 @@
 using UnityEngine;
 
 [ExecuteInEditMode]
-public class PixelDensityCamera
-    : MonoBehaviour
+public class PixelDensityCamera : MonoBehaviour
 {
 
 	public float pixelsToUnits = 100f;
