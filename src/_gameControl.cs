@@ -260,7 +260,7 @@ if(Camera.main.aspect>=1.7){
 			{
 				// The prefab name is the value of swipeX.pozicija, and the clone's name is stored
 				// in stat for the analytics call below.
-				GameObject go = Instantiate (Resources.Load (String.Empty + swipeX.pozicija))as GameObject;
+				GameObject go = Instantiate (Resources.Load (swipeX.pozicija.ToString())) as GameObject;
 				
 				go.transform.parent = GameObject.Find ("TheGame").transform;
 				stat = go.transform.name;

@@ -42,7 +42,6 @@ public class _startMenu : MonoBehaviour {
 			if (Physics.Raycast (ray, out hit) && !guicontrol.infoOn && hit.collider.gameObject.name == weapons.name && !guicontrol.moreGamesActive) { 
 				_gameControl.revoBool = false;
 				_gameControl.menuInt = 1;
-				int b=PlayerPrefs.GetInt("pozOruzja");
 				OnMenuSwitch.Play();
 				GameObject.Find("HandGunsButtOn").GetComponent<SpriteRenderer>().sprite = S1;
 			} 

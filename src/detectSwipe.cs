@@ -168,8 +168,6 @@ public class detectSwipe : MonoBehaviour {
 								PlayerPrefs.SetInt ("pozOruzja", swipeX.pozicija); 
 								zvuk.PlayOneShot (swipe); 
 								Debug.Log("pozicija je " + swipeX.pozicija);
-								string ime;
-								ime = string.Empty + swipeX.pozicija + string.Empty; 
 
 							} else {
 								angleOfSwipe = 180 - angleOfSwipe;
@@ -194,8 +192,6 @@ public class detectSwipe : MonoBehaviour {
 									PlayerPrefs.SetInt("pozOruzja", swipeX.pozicija); 
 									Debug.Log("pozicija je " + swipeX.pozicija);
 									zvuk.PlayOneShot (swipe); 
-									string ime;
-									ime = string.Empty + swipeX.pozicija + string.Empty; 
 
 								} else {
 									angleOfSwipe = Vector2.Dot (swipeVector, mYAxis);
@@ -220,7 +216,7 @@ public class detectSwipe : MonoBehaviour {
 								
 							zvuk.PlayOneShot(choose); 
 							
-							string ime = string.Empty + swipeX.pozicija + string.Empty;
+							string ime = swipeX.pozicija.ToString();
 							//Priljepljujemo se na skriptu menu_cyl i provjeravamo da li je oružje kupljeno
 							pro = GameObject.Find(ime).GetComponent<menu_cyl>().isChecked;
 							Debug.Log("isChecked = " +pro);

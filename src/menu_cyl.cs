@@ -4,7 +4,7 @@ using System.Collections;
 public class menu_cyl : MonoBehaviour {
 	
 	private float rotateFloat = 0.5f; 	// Faktor za lagano okretanje oružja od pozicije do pozicije
-	private string ime = string.Empty + swipeX.pozicija + string.Empty; //Spremimo trenutnu vrijednost pozicije oružja
+	private string ime = swipeX.pozicija.ToString(); //Spremimo trenutnu vrijednost pozicije oružja
 	public int broj; 
 	
 	
