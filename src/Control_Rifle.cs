@@ -91,7 +91,7 @@ public class Control_Rifle : MonoBehaviour {
     bool one;
 
     //rafal lock mmode
-    int swtichKocnica = 1;
+    int switchKocnica = 1;
     public int lock_state_num;
 
     //rafal speed
@@ -745,15 +745,15 @@ public class Control_Rifle : MonoBehaviour {
         // Cycles 1, 2, … up to lock_state_num, then back to 1. Cases that set 1 make the next call
         // land on 2, and case 4 sets 0 so the next call lands on 1. Example: with lock_state_num 3
         // and rafal, the cycle is safe, auto, semi, safe.
-        if (swtichKocnica != lock_state_num)
+        if (switchKocnica != lock_state_num)
         {
-            swtichKocnica++;
+            switchKocnica++;
         }
         else
         {
-            swtichKocnica = 1;
+            switchKocnica = 1;
         }
-        switch (swtichKocnica)
+        switch (switchKocnica)
         {
             case 1:
                 rafalBool = false;
@@ -805,7 +805,7 @@ public class Control_Rifle : MonoBehaviour {
                     rafalBo = false;
                     kocnicaA.Play("auto_semi");
                     kocnicaOn = true;
-                    swtichKocnica = 1;
+                    switchKocnica = 1;
                 }
                 break;
             case 4:
@@ -813,7 +813,7 @@ public class Control_Rifle : MonoBehaviour {
                 rafalBool = true;
                 rafalBo = true;
                 kocnicaOn = false;
-                swtichKocnica = 0;
+                switchKocnica = 0;
                 break;
         }
     }

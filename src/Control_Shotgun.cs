@@ -60,7 +60,7 @@ public bool okidacSlide;
 
 
 
-	private int swtichKocnica = 1;
+	private int switchKocnica = 1;
 	public float rafalFloat = 0.1f;
 	private bool rep;
 	private bool rafalBool;
@@ -638,15 +638,15 @@ bulletfired += 1;
 	private void kocnicaMode()
 	{
 		LockAudio.Play();
-		if (swtichKocnica != 3)
+		if (switchKocnica != 3)
 		{
-			swtichKocnica++;
+			switchKocnica++;
 		}
 		else
 		{
-			swtichKocnica = 1;
+			switchKocnica = 1;
 		}            
-		switch (swtichKocnica)
+		switch (switchKocnica)
 		{
 			
 		case 3:
@@ -663,7 +663,7 @@ bulletfired += 1;
 				rafalBo = false;
 				kocnicaA.Play("kocnica");
 				kocnicaOn = true;
-				swtichKocnica = 1;
+				switchKocnica = 1;
 			}
 			break;
 		case 2:
