@@ -45,7 +45,6 @@ public class _gameControl : MonoBehaviour {
        
         detectSwipe.pro=false;
         _buysetup.isbought=true;
-        detectSwipe.pro=false;
 
 
         PlayerPrefs.SetInt("kupiti", (detectSwipe.pro ? 1 : 0));

@@ -54,7 +54,7 @@ public class kalasLock : MonoBehaviour {
 		if (down == true) {
 			//swipe upwards
 			if (currentSwipe.y > 0 && currentSwipe.x > -0.5 && currentSwipe.x < 0.5) {
-				if (Control_Rifle.kocnicaOn == true && down == true && locked == true && down == true) {
+				if (Control_Rifle.kocnicaOn == true && down == true && locked == true) {
 					zvuk.PlayOneShot(off); 
 					down = false; 
 
@@ -70,7 +70,6 @@ public class kalasLock : MonoBehaviour {
 					semi = false; 
 					auto = true;
 					
-					Control_Rifle.rafalBo =true; 
 					Control_Rifle.rafalBo = true; 
 					zvuk.PlayOneShot(on); 
 					Debug.Log("semi_auto"); 
@@ -87,7 +86,6 @@ public class kalasLock : MonoBehaviour {
 					down = false;
 					auto = false; 
 					locked = true; 
-					Control_Rifle.rafalBo = false; 
 					Control_Rifle.rafalBo = false; 
 					Control_Rifle.kocnicaOn = true; 
 					Debug.Log("auto_locked");
@@ -107,7 +105,6 @@ public class kalasLock : MonoBehaviour {
 					down = false; 
 					locked = false; 
 					auto = true; 
-					Control_Rifle.rafalBo = true; 
 					Control_Rifle.rafalBo = true; 
 					Control_Rifle.kocnicaOn = false; 
 					Debug.Log("locked_auto"); 
