@@ -296,8 +296,8 @@ bulletfired = 0;
 	private IEnumerator SearchBullet()
 	{
 	    yield return new WaitForSeconds(0.3f);
-	    GameObject player_go=GameObject.Find("Metak 17(Clone)");
-	    if(player_go==null && brojmetkova <= 1)
+	    GameObject metak=GameObject.Find("Metak 17(Clone)");
+	    if(metak==null && brojmetkova <= 1)
 	    {
 	    	
     GameObject go = Instantiate(metakload,new Vector3(0f,-2.88f,0f), Quaternion.identity) as GameObject;
@@ -416,12 +416,11 @@ bulletfired = 0;
 Options();
 				thisShoot.PlayOneShot(pucanj);
 				_gplay.ukupnometkova++;
-				 GameObject Telo1=GameObject.Find("Telo");
-	    Animation animation1=Telo1.GetComponent<Animation>();
+	    Animation teloA=GameObject.Find("Telo").GetComponent<Animation>();
         // Rewinds the shake so rapid shots restart it from the beginning.
-        animation1["shake"].normalizedTime = 0;
-        animation1["shake"].speed = 1F;
-        animation1.Play("shake");
+        teloA["shake"].normalizedTime = 0;
+        teloA["shake"].speed = 1F;
+        teloA.Play("shake");
 				brojmetkova -= 1;
 bulletfired += 1;
 		StartCoroutine("pukniWait");

@@ -48,7 +48,7 @@ public class clip_script_vul : MonoBehaviour {
 			anim.Play("clip_up");
 			StartCoroutine("WaitSnd");
 			GameObject bullet = GameObject.Find("gui_bullets");
-			bullets_vul script = (bullets_vul)bullet.GetComponent(typeof(bullets_vul));
+			bullets_vul script = bullet.GetComponent<bullets_vul>();
 			// Refills to 100 only from empty, so a partly used belt keeps its count when raised
 			// again.
 			if(bullets_vul.Bullets == 0)
@@ -64,7 +64,7 @@ public class clip_script_vul : MonoBehaviour {
 			anim.Play("clip_down");
 			aud.PlayOneShot(clip_out);
 			GameObject bullet = GameObject.Find("gui_bullets");
-			bullets_vul script = (bullets_vul)bullet.GetComponent(typeof(bullets_vul));
+			bullets_vul script = bullet.GetComponent<bullets_vul>();
 			script.set_bulets(0);
 			StartCoroutine("redenik");
 		}

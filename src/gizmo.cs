@@ -99,7 +99,7 @@ public class gizmo : MonoBehaviour
 			}
 			else transform.localPosition=curposition*1.01f;
 		} else
-			transform.localPosition = curposition / 1f;
+			transform.localPosition = curposition;
 		
 		
 		// Try to load a casing
