@@ -35,8 +35,8 @@ public class lock_script_vul : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		GameObject bullet = GameObject.Find("lock");
-		anim = bullet.GetComponent<Animation>();
+		GameObject lockObj = GameObject.Find("lock");
+		anim = lockObj.GetComponent<Animation>();
 
 		GameObject sound = GameObject.Find("lock");
 		aud = sound.GetComponent<AudioSource>();
